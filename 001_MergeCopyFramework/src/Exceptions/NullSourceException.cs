@@ -1,0 +1,15 @@
+namespace MergeCopyFramework.Exceptions
+{
+    /// <summary>
+    /// Thrown by the merge-id lookup when its source argument is null; the message text speaks of
+    /// the destination.
+    /// </summary>
+    public class NullSourceException : MergeCopyException
+    {
+        public NullSourceException()
+            : base("Impossible d'effectuer une copie d'objet si la destination est nulle.")
+        {
+
+        }
+    }
+}
