@@ -254,10 +254,9 @@ namespace MergeCopyFramework.Test
                         select m;
 
             Assert.IsNotNull(pinfo.First(), "pinfo est null");
-            // This passes only while the reported accessor name does not reach the trailing run of
-            // G characters. If the runtime ever reports the whole name, the assertion fails and
-            // this expectation must be revisited.
-            Assert.IsFalse(pinfo.First().Name.Contains("GGGGGGG"), "Binne nouvelle ! le bug .NET a disparu !");
+            // The runtime reports the whole name, so the accessor's name ends with the full
+            // trailing run of G characters.
+            Assert.IsTrue(pinfo.First().Name.EndsWith("GGGGGGGGGG"), "Le nom de l'accesseur est tronqué : la suite finale de G manque.");
         }
 
         [TestMethod]
@@ -297,11 +296,10 @@ namespace MergeCopyFramework.Test
         }
 
         /// <summary>
-        /// The copy is expected to throw TargetInvocationException, which reflection raises when
-        /// the invoked member itself throws. The test therefore pins the current behaviour for
-        /// members with very long names.
+        /// ABeneficiaire implements its period lists explicitly, under interface-qualified names of
+        /// more than 300 characters. The copy must reach them and still copy Libelle.
         /// </summary>
-        [TestMethod, ExpectedException(typeof(TargetInvocationException))]
+        [TestMethod]
         public void TestCopyBeneficiaire()
         {
             var a = new ABeneficiaire();
@@ -312,9 +310,7 @@ namespace MergeCopyFramework.Test
 
             InterfaceMerge.MergeCopy(b, a);
 
-            // This is reached only if MergeCopy returns normally, which would break the
-            // expected-exception contract above.
-            Assert.Fail("ALLELOUIA ! Le bug des noms de propriétés .NET de plus de 300 caractères à disparu !");
+            Assert.AreEqual("COUCOU", b.Libelle, "Les propriétés aux noms de plus de 300 caractères empêchent la copie.");
         }
 
         [TestMethod]

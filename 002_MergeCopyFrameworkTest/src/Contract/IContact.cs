@@ -1,5 +1,14 @@
+using System;
+
 namespace MergeCopyFramework.Test.Contract
 {
+    /// <summary>
+    /// Non-generic base so ISociete can constrain its favourite contact on IContact alone.
+    /// </summary>
+    public interface IContact : IMergeableCopy<Guid>
+    {
+    }
+
     /// <summary>
     /// TSexe is unconstrained here, unlike ICompose2, which requires ISexe.
     /// </summary>

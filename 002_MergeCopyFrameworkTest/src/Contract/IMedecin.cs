@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace MergeCopyFramework.Test.Contract
 {
@@ -8,5 +9,22 @@ namespace MergeCopyFramework.Test.Contract
     public interface IMedecin : IMergeableCopy<Guid>
     {
         string Nom { get; set; }
+    }
+
+    /// <summary>
+    /// Billing situations point back to a doctor, forming a two-way relation.
+    /// </summary>
+    public interface IMedecin<TCollectionSf, TSF> : IMedecin
+        where TCollectionSf : ICollection<TSF>
+        where TSF : ISituationFacturation
+    {
+        TCollectionSf SituationFacturations { get; set; }
+    }
+
+    /// <summary>
+    /// Configuration doctor: the same contract as IMedecin under its own name.
+    /// </summary>
+    public interface IMedecinConfig : IMedecin
+    {
     }
 }

@@ -11,6 +11,13 @@ namespace MergeCopyFramework.Test.Contract
     }
 
     /// <summary>
+    /// Generic form naming the address type; it adds no member to IPatientLight.
+    /// </summary>
+    public interface IPatientLight<TAdresse> : IPatientLight
+    {
+    }
+
+    /// <summary>
     /// Inherits the Guid key and Sexe from IPatientLight.
     /// </summary>
     public interface IPatientVenue : IPatientLight

@@ -1,7 +1,15 @@
+using System;
 using System.Collections.Generic;
 
 namespace MergeCopyFramework.Test.Contract
 {
+    /// <summary>
+    /// Non-generic base so IContact can constrain its parent company on ISociete alone.
+    /// </summary>
+    public interface ISociete : IMergeableCopy<Guid>
+    {
+    }
+
     /// <summary>
     /// Company links banks, an address and a favourite contact.
     /// </summary>

@@ -26,7 +26,7 @@ namespace MergeCopyFramework.Test.DomaineA
         private Guid _mergeId = Guid.NewGuid();
     }
 
-    public class AAdresse : ABase, IAdresse
+    public class AAdresse : ABase, IAdresse, ICommonContract
     {
         public string Rue { get; set; }
 

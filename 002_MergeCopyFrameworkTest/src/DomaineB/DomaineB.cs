@@ -21,7 +21,7 @@ namespace MergeCopyFramework.Test.DomaineB
         private Guid _mergeId = Guid.NewGuid();
     }
 
-    public class BAdresse : BBase, IAdresse
+    public class BAdresse : BBase, IAdresse, ICommonContract
     {
         public string Rue { get; set; }
 
