@@ -239,7 +239,7 @@ namespace MergeCopyFramework
                 Type internalTypeInterface = destCollectionInternalType.GetInterface(typeof(IMergeableCopy<>).Name);
                 if (internalTypeInterface == null)
                 {
-                    if (!destCollection.GetType().IsInstanceOfType(sourceCollection))
+                    if (sourceCollection != null && !destCollection.GetType().IsInstanceOfType(sourceCollection))
                         throw new NotMatchingTypeException(sourceCollection.GetType(),destCollection.GetType());
                    
                     destPropertyInfo.SetValue(target, sourceCollection, null);

@@ -15,7 +15,7 @@ namespace MergeCopyFramework
         
         public Type GetMergeableIdType(object source, object dest)
         {
-            string key = CreateKey(source.GetType(), dest.GetType());
+            string key = CreateKey(source?.GetType(), dest?.GetType());
             if (_dictionary.ContainsKey(key))
             {
                 Type type;

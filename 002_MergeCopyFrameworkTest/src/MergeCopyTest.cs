@@ -6,6 +6,7 @@ using MergeCopyFramework.Test.DomaineA;
 using MergeCopyFramework.Test.Contract;
 using MergeCopyFramework.Test.DomaineB;
 using System.Reflection;
+using MergeCopyFramework.Exceptions;
 
 namespace MergeCopyFramework.Test
 {
@@ -567,6 +568,64 @@ namespace MergeCopyFramework.Test
             Assert.AreEqual(1, patient.Sexe);
             Assert.IsNotNull(patient.Adresse);
             Assert.AreEqual("VILLEURBANNE", patient.Adresse.Ville);
+        }
+
+        [TestMethod]
+        public void TestMergeCopyArgumentChecks()
+        {
+            var sourceNulle = Assert.ThrowsException<NullSourceException>(() => new BAdresse().MergeCopy<BAdresse, AAdresse>(null));
+            StringAssert.Contains(sourceNulle.Message, "source");
+            var destinationNulle = Assert.ThrowsException<NullTargetException>(() => InterfaceMerge.MergeCopy<BAdresse, AAdresse>(null, new AAdresse()));
+            StringAssert.Contains(destinationNulle.Message, "destination");
+
+            // Only the generic IMergeableCopy<> carries a MergeId type.
+            Assert.ThrowsException<InterfaceNotImplementedException>(() => new BAdresse().MergeCopy(new MergeableSansId()));
+            // ASexe is keyed by int, BAdresse by Guid.
+            Assert.ThrowsException<MergeIdTypeNotEqualException>(() => new BAdresse().MergeCopy(new ASexe()));
+        }
+
+        [TestMethod]
+        public void TestCopyCollectionOfPlainValues()
+        {
+            var source = new Etiquetage<List<string>> { Etiquettes = new List<string> { "A", "B" } };
+            var destination = new Etiquetage<List<string>>();
+
+            destination.MergeCopy(source);
+            CollectionAssert.AreEqual(new[] { "A", "B" }, destination.Etiquettes);
+
+            // A null source collection is copied as null, like any other value.
+            source.Etiquettes = null;
+            destination.MergeCopy(source);
+            Assert.IsNull(destination.Etiquettes);
+
+            // A HashSet cannot be assigned to the destination's List.
+            var autreCollection = new Etiquetage<HashSet<string>> { Etiquettes = new HashSet<string> { "A" } };
+            var ex = Assert.ThrowsException<TargetInvocationException>(() => destination.MergeCopy(autreCollection));
+            Assert.IsInstanceOfType(ex.InnerException, typeof(NotMatchingTypeException));
+        }
+
+        /// <summary>
+        /// Implements only the non-generic IMergeableCopy, so it has no MergeId type.
+        /// </summary>
+        public class MergeableSansId : IMergeableCopy
+        {
+        }
+
+        /// <summary>
+        /// A collection of plain values, whose items don't implement IMergeableCopy&lt;&gt;.
+        /// </summary>
+        public interface IEtiquetage<TEtiquettes> : IMergeableCopy<Guid>
+            where TEtiquettes : ICollection<string>
+        {
+            TEtiquettes Etiquettes { get; set; }
+        }
+
+        public class Etiquetage<TEtiquettes> : IEtiquetage<TEtiquettes>
+            where TEtiquettes : ICollection<string>
+        {
+            public Guid MergeId { get; set; }
+
+            public TEtiquettes Etiquettes { get; set; }
         }
 
         public interface IMadContrat : IMergeableCopy<Guid>

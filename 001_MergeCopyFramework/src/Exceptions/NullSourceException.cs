@@ -1,13 +1,12 @@
 namespace MergeCopyFramework.Exceptions
 {
     /// <summary>
-    /// Thrown by the merge-id lookup when its source argument is null; the message text speaks of
-    /// the destination.
+    /// Thrown by the merge-id lookup when its source argument is null.
     /// </summary>
     public class NullSourceException : MergeCopyException
     {
         public NullSourceException()
-            : base("Impossible d'effectuer une copie d'objet si la destination est nulle.")
+            : base("Impossible d'effectuer une copie d'objet si la source est nulle.")
         {
 
         }
