@@ -121,6 +121,31 @@ namespace MergeCopyFramework.Test
         }
 
         [TestMethod]
+        public void TestMergeSocieteRemovesBanquesMissingFromSource()
+        {
+            var a = new ASociete();
+            a.Banques.Add(new ABanque() { Code = "CM" });
+
+            var b = new BSociete();
+            var gardee = new BBanque() { MergeId = a.Banques[0].MergeId };
+            b.Banques = new List<BBanque> { gardee, new BBanque() { Code = "XX" } };
+
+            InterfaceMerge.MergeCopy(b, a);
+
+            // The bank whose MergeId is not in the source is removed; the matching one is kept
+            // and updated in place.
+            Assert.AreEqual(1, b.Banques.Count);
+            Assert.AreSame(gardee, b.Banques[0]);
+            Assert.AreEqual("CM", gardee.Code);
+
+            // An empty source collection empties the destination's.
+            a.Banques.Clear();
+            InterfaceMerge.MergeCopy(b, a);
+
+            Assert.AreEqual(0, b.Banques.Count);
+        }
+
+        [TestMethod]
         public void TestMergeSocieteWithAdresseAlreadyFeeded()
         {
             var a = new ASociete();
@@ -346,6 +371,13 @@ namespace MergeCopyFramework.Test
             Assert.AreEqual(4, contract.GetProperties().Count());
             Assert.AreEqual(contract.TargetType, societe.GetType());
 
+        }
+
+        [TestMethod]
+        public void TestInterfaceContractOnTypeNotImplementingInterface()
+        {
+            // BSexe has none of IAdresse's properties.
+            Assert.ThrowsException<UnreachablePropertyInfoException>(() => new InterfaceContract(typeof(IAdresse), typeof(BSexe)));
         }
 
         [TestMethod]
