@@ -46,10 +46,10 @@ namespace MergeCopyFramework
             Type[] sourceInterfaces = source.GetType().GetInterfaces();
             Type[] targetInterfaces = target.GetType().GetInterfaces();
 
-            // Both lists are sorted by Name so that index i in each refers to the same interface;
-            // same-name interfaces in different namespaces can still be misaligned.
-            List<Type> sourceIntervfaceIntersected = sourceInterfaces.Intersect(targetInterfaces, new ContractComparer()).OrderBy(a => a.Name).ToList();
-            List<Type> destinationInterfaceIntersected = targetInterfaces.Intersect(sourceInterfaces, new ContractComparer()).OrderBy(a => a.Name).ToList();
+            // Both lists are sorted by Name, then Namespace, so that index i in each refers to the
+            // same interface.
+            List<Type> sourceIntervfaceIntersected = sourceInterfaces.Intersect(targetInterfaces, new ContractComparer()).OrderBy(a => a.Name).ThenBy(a => a.Namespace).ToList();
+            List<Type> destinationInterfaceIntersected = targetInterfaces.Intersect(sourceInterfaces, new ContractComparer()).OrderBy(a => a.Name).ThenBy(a => a.Namespace).ToList();
 
             // Intersect removes duplicates per side, so counts differ only when one side has
             // several interfaces matching a single one on the other.
