@@ -18,13 +18,9 @@ namespace MergeCopyFramework
             return _totalContractDictonnary.GetContract(source, target);
         }
 
-        /// <summary>
-        /// The first argument is passed on as the cache's source parameter, which in turn hands it
-        /// to the lookup as its target.
-        /// </summary>
-        public Type GetMergeableIdType(object source, object dest)
+        public Type GetMergeableIdType(object target, object source)
         {
-            return _mergeableIdDictionnay.GetMergeableIdType(source, dest);
+            return _mergeableIdDictionnay.GetMergeableIdType(target, source);
         }
     }
 }

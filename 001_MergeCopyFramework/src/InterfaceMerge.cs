@@ -40,8 +40,8 @@ namespace MergeCopyFramework
             {
                 // The cache throws when either side lacks IMergeableCopy<> or when the two id
                 // types differ.
-                var secondType = _cacheMergeCopy.GetMergeableIdType(target, source);
-                MethodInfo info = _internalMergeCopyMethod.MakeGenericMethod(target.GetType(), source.GetType(), secondType);
+                var mergeIdType = _cacheMergeCopy.GetMergeableIdType(target, source);
+                MethodInfo info = _internalMergeCopyMethod.MakeGenericMethod(target.GetType(), source.GetType(), mergeIdType);
                 info.Invoke(this, new object[] { target, source });
             }
 

@@ -13,18 +13,18 @@ namespace MergeCopyFramework
     {
         private readonly ConcurrentDictionary<string, Type> _dictionary = new ConcurrentDictionary<string, Type>();
         
-        public Type GetMergeableIdType(object source, object dest)
+        public Type GetMergeableIdType(object target, object source)
         {
-            string key = CreateKey(source?.GetType(), dest?.GetType());
+            string key = CreateKey(target?.GetType(), source?.GetType());
             if (_dictionary.ContainsKey(key))
             {
                 Type type;
                 _dictionary.TryGetValue(key, out type);
                 return type;
             }
-            Type type1 = InternalGetMergeableIdType(source, dest);
-            _dictionary.TryAdd(key, type1);
-            return type1;
+            Type mergeableIdType = InternalGetMergeableIdType(target, source);
+            _dictionary.TryAdd(key, mergeableIdType);
+            return mergeableIdType;
         }
 
         private string CreateKey(Type t1, Type t2)
@@ -32,10 +32,6 @@ namespace MergeCopyFramework
             return t1 + "-" + t2;
         }
 
-        /// <summary>
-        /// The parameters are named target and source, the reverse of the public method that calls
-        /// them.
-        /// </summary>
         private Type InternalGetMergeableIdType(object target, object source)
         {
             if (target == null)
@@ -46,21 +42,21 @@ namespace MergeCopyFramework
 
             // GetInterface by name throws AmbiguousMatchException if a type implements
             // IMergeableCopy<> more than once.
-            Type firstInterface = source.GetType().GetInterface(typeof(IMergeableCopy<>).Name);
-            Type secondInterface = target.GetType().GetInterface(typeof(IMergeableCopy<>).Name);
+            Type sourceInterface = source.GetType().GetInterface(typeof(IMergeableCopy<>).Name);
+            Type targetInterface = target.GetType().GetInterface(typeof(IMergeableCopy<>).Name);
 
-            if (firstInterface == null)
+            if (sourceInterface == null)
                 throw new InterfaceNotImplementedException(source.GetType().Name);
-            if (secondInterface == null)
+            if (targetInterface == null)
                 throw new InterfaceNotImplementedException(target.GetType().Name);
 
-            var firstType = firstInterface.GetGenericArguments().First();
-            var secondType = secondInterface.GetGenericArguments().First();
+            var sourceIdType = sourceInterface.GetGenericArguments().First();
+            var targetIdType = targetInterface.GetGenericArguments().First();
 
-            if (firstType != secondType)
+            if (sourceIdType != targetIdType)
                 throw new MergeIdTypeNotEqualException();
 
-            return firstType;
+            return sourceIdType;
         }
     }
 }
